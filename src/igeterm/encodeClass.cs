@@ -41,9 +41,7 @@ namespace igeterm
 
             string str = "";
 
-            // Reads from data[0]; index is not used, so the caller must pass a chunk that starts
-            // at offset zero.
-            for (int i = 0; i < count; ++i)
+            for (int i = index; i < index + count; ++i)
             {
                 if (old[0] == 0)
                 {
@@ -77,17 +75,16 @@ namespace igeterm
 
         public String GetStringUTF8(byte[] data, int index, int count)
         {
-            // Single-byte characters and two- or three-byte sequences are copied through once
-            // complete; a lead byte of 0xF0 or above never completes, so four-byte sequences are
-            // dropped.
-            byte[] utf8_data = new byte[ count + 2];
+            // Single-byte characters and two-, three- or four-byte sequences are copied through
+            // once complete; up to three bytes may be held from the last chunk.
+            byte[] utf8_data = new byte[ count + 3];
 
             int utf8_str_count = 0;
 
 
             string str = "";
 
-            for (int i = 0; i < count; ++i)
+            for (int i = index; i < index + count; ++i)
             {
                 if ((data[i] & 0x80) == 0x80)
                 {
@@ -96,7 +93,13 @@ namespace igeterm
                     if ((data[i] & 0x40) == 0x40)
                     {
                         old[0] = data[i];
+                        old[1] = old[2] = 0;
                         continue;                        
+                    }
+                    else if (old[0] == 0)
+                    {
+                        // A continuation byte with nothing to finish is discarded.
+                        continue;
                     }
                     else if (old[1] == 0)
                     {
@@ -125,7 +128,7 @@ namespace igeterm
                             utf8_data[utf8_str_count++] = old[2];
                             old[0] = old[1] = old[2] = 0;
                         }
-                        else
+                        else if ((old[0] & 0xf8) != 0xf0)
                         {
                             old[0] = old[1] = old[2] = 0;
                         }
@@ -134,8 +137,12 @@ namespace igeterm
                     }
                     else
                     {
-                        // A continuation byte with nothing to finish is discarded and the state
-                        // reset.
+                        // Only lead 11110xxx is still held here, and this is its third
+                        // continuation byte. Example: F0 9F 98 80 gives "😀".
+                        utf8_data[utf8_str_count++] = old[0];
+                        utf8_data[utf8_str_count++] = old[1];
+                        utf8_data[utf8_str_count++] = old[2];
+                        utf8_data[utf8_str_count++] = data[i];
                         old[0] = old[1] = old[2] = 0;
                         continue;
                     }
@@ -162,7 +169,7 @@ namespace igeterm
 
             string str = "";
 
-            for (int i = 0; i < count; ++i)
+            for (int i = index; i < index + count; ++i)
             {
                 if (old[0] == 0)
                 {
