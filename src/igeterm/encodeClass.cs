@@ -34,12 +34,10 @@ namespace igeterm
         {
             // One extra slot lets a lead byte held from the last chunk be written along with all
             // count new bytes.
-            byte[] utf8_data = new byte[count + 1];
+            byte[] sjis_data = new byte[count + 1];
 
-            int utf8_str_count = 0;
+            int sjis_str_count = 0;
 
-
-            string str = "";
 
             for (int i = index; i < index + count; ++i)
             {
@@ -54,7 +52,7 @@ namespace igeterm
                     }
                     else
                     {
-                        utf8_data[utf8_str_count++] = data[i];
+                        sjis_data[sjis_str_count++] = data[i];
                         continue;
                     }
                 }
@@ -62,15 +60,13 @@ namespace igeterm
                 {
                     // Emits the held lead byte with this byte as its trail byte, so a pair split
                     // across chunks decodes as one character.
-                    utf8_data[utf8_str_count++] = old[0];
-                    utf8_data[utf8_str_count++] = data[i];
+                    sjis_data[sjis_str_count++] = old[0];
+                    sjis_data[sjis_str_count++] = data[i];
                     old[0] = 0;
                 }
             }
 
-            str = Encoding.GetEncoding("shift_jis").GetString(utf8_data, 0, utf8_str_count);
-
-            return str;
+            return Encoding.GetEncoding("shift_jis").GetString(sjis_data, 0, sjis_str_count);
         }
 
         public String GetStringUTF8(byte[] data, int index, int count)
@@ -81,8 +77,6 @@ namespace igeterm
 
             int utf8_str_count = 0;
 
-
-            string str = "";
 
             for (int i = index; i < index + count; ++i)
             {
@@ -154,20 +148,16 @@ namespace igeterm
                 }
             }
 
-            str = Encoding.UTF8.GetString(utf8_data, 0, utf8_str_count);
-
-            return str;
+            return Encoding.UTF8.GetString(utf8_data, 0, utf8_str_count);
 
         }
 
         public String GetStringBig5(byte[] data, int index, int count)
         {
-            byte[] utf8_data = new byte[count + 1];
+            byte[] big5_data = new byte[count + 1];
 
-            int utf8_str_count = 0;
+            int big5_str_count = 0;
 
-
-            string str = "";
 
             for (int i = index; i < index + count; ++i)
             {
@@ -182,21 +172,19 @@ namespace igeterm
                     }
                     else
                     {
-                        utf8_data[utf8_str_count++] = data[i];
+                        big5_data[big5_str_count++] = data[i];
                         continue;
                     }
                 }
                 else
                 {
-                    utf8_data[utf8_str_count++] = old[0];
-                    utf8_data[utf8_str_count++] = data[i];
+                    big5_data[big5_str_count++] = old[0];
+                    big5_data[big5_str_count++] = data[i];
                     old[0] = 0;
                 }
             }
 
-            str = Encoding.GetEncoding("big5").GetString(utf8_data, 0, utf8_str_count);
-
-            return str;
+            return Encoding.GetEncoding("big5").GetString(big5_data, 0, big5_str_count);
         }
     }
 }
