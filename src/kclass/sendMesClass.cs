@@ -124,7 +124,7 @@ namespace kclass
         }
 
         /// <summary>
-        /// 指定した時window藻にクリアメッセージを送ります
+        /// 指定したwindowsにクリアメッセージを送ります
         /// </summary>
         /// <param name="hWnd">送り先のWindowハンドル</param>
         public static void clear(IntPtr hWnd)
@@ -145,8 +145,6 @@ namespace kclass
         /// </summary>
         public static void replase(IntPtr hWnd, string str)
         {
-            IntPtr zero = new IntPtr(0);
-
             // The buffer must outlive the SendMessage call; SendMessage is synchronous, so freeing
             // it after the call returns is in order.
             IntPtr characterBufPointer = Marshal.StringToBSTR(str);
@@ -154,16 +152,14 @@ namespace kclass
             if (wm)
             {
                 // wParam of zero means the replacement cannot be undone.
-                wmSendMessageClass.send(hWnd, EM_REPLACESEL, zero, characterBufPointer);
+                wmSendMessageClass.send(hWnd, EM_REPLACESEL, IntPtr.Zero, characterBufPointer);
             }
             else
             {
-                pcSendMessageClass.send(hWnd, EM_REPLACESEL, zero, characterBufPointer);
+                pcSendMessageClass.send(hWnd, EM_REPLACESEL, IntPtr.Zero, characterBufPointer);
             }
 
             Marshal.FreeBSTR( characterBufPointer);
-
-            return;
         }
     }
 
