@@ -138,7 +138,7 @@ namespace igeterm
         {
             termBox.SelectionStart = termBox.TextLength;
             termBox.SelectionLength = 0;
-            sendMesClass.replase(termBox.Handle, text);
+            sendMesClass.replace(termBox.Handle, text);
             termBox.ScrollToCaret();
         }
 

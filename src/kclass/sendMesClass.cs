@@ -143,7 +143,7 @@ namespace kclass
         /// Replaces the current selection of the edit control with str, or inserts str at the caret
         /// when nothing is selected.
         /// </summary>
-        public static void replase(IntPtr hWnd, string str)
+        public static void replace(IntPtr hWnd, string str)
         {
             // The buffer must outlive the SendMessage call; SendMessage is synchronous, so freeing
             // it after the call returns is in order.
